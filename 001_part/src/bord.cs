@@ -2,6 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class bord : MonoBehaviour {
+	public int type;
+	private Camera cam;
 	
 	// Use this for initialization
 	public void Start () {

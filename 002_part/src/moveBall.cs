@@ -68,9 +68,9 @@ public class MoveBall : MonoBehaviour {
 	
 	private 		float 		ballSpeed = 2.5f;		// speed of ball movement
 	private 		float 		ballRotation = 2.5f;	// ball rotation
-	private 		float 		rndBall1PosZ;			// ball1 z position
-	private			float 		rndBall2PosZ;			// ball2 z position
-	private			float 		rndBall3PosZ;			// ball3 z position
+	private 		float 		rndBall1PosZ = -6;			// ball1 z position
+	private			float 		rndBall2PosZ = -4;			// ball2 z position
+	private			float 		rndBall3PosZ = -2;			// ball3 z position
 	private			float 		rndBall4PosZ;			// ball4 z position
 	private			float 		rndBall5PosZ;			// ball5 z position	
 	private			float 		rndBall6PosZ;			// ball6 z position
@@ -334,8 +334,7 @@ public class MoveBall : MonoBehaviour {
 	/// after both a miss and a save.
 	/// </summary>
 	private void PositionBall1() {													// position ball1
-		// This lane value also decides which side a tap sends the ball to. Until this has run once
-		// the field is 0, and 0 counts as the positive side.
+		// This lane value also decides which side a tap sends the ball to.
 		rndBall1PosZ = -6;
 		ball1.transform.position = new Vector3(-10f, 0.3f, rndBall1PosZ);
 		ball1mesh.renderer.material.color = new Color(1, 1, 1, 1);
