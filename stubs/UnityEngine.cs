@@ -437,7 +437,8 @@ namespace UnityEngine {
 					Vector3 distance = a.transform.position - b.transform.position, reach = (a.size + b.size) * 0.5f;
 					if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
 					if (Math.Abs(distance.x) >= reach.x || Math.Abs(distance.y) >= reach.y || Math.Abs(distance.z) >= reach.z) continue;
-					if (!now.Add((a, b)) || touching.Contains((a, b))) continue;
+					now.Add((a, b));
+					if (touching.Contains((a, b))) continue;
 					if (a.isTrigger) a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
 					if (b.isTrigger) b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
 					if (a.isTrigger || b.isTrigger) continue;
