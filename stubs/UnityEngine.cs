@@ -356,7 +356,7 @@ namespace UnityEngine {
 
 		/// <summary>Ends every object and starts the engine afresh, as a new run of the app.</summary>
 		public static void Reset() {
-			foreach (GameObject gameObject in objects.ToList()) Object.Destroy(gameObject);
+			foreach (GameObject gameObject in objects.Where(o => o.transform.parent == null).ToList()) Object.Destroy(gameObject);
 			scenes.Clear();
 			routines.Clear();
 			touching.Clear();
