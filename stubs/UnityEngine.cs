@@ -181,13 +181,11 @@ namespace UnityEngine {
 
 	public class AudioSource : Component {
 		bool playing;
-		int playedFrame = -2;
 
-		/// <summary>A Play every frame restarts the sound, which is heard as one: it is said once.</summary>
+		/// <summary>Plays the sound from its start, also when it was playing.</summary>
 		public void Play() {
-			if (Time.frameCount - playedFrame > 1) Engine.Say(gameObject, "plays");
+			Engine.Say(gameObject, "plays");
 			playing = true;
-			playedFrame = Time.frameCount;
 		}
 
 		public void Stop() {

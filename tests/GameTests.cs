@@ -30,9 +30,9 @@ public class GameTests {
 		foreach (string command in commands) Game.Command(command);
 	}
 
-	/// <summary>Taps the six balls in turn, high on the screen, so none of them reaches the goal.</summary>
+	/// <summary>Taps the six balls in turn, high on the screen, so none of them reaches the goal, and waits for them to be back.</summary>
 	static string[] Taps(int count) {
-		return Enumerable.Range(0, count).Select(i => "tap Ball" + (i % 6 + 1) + " 400").ToArray();
+		return Enumerable.Range(0, count).SelectMany(i => i % 6 < 5 ? new[] { "tap Ball" + (i % 6 + 1) + " 400" } : new[] { "tap Ball6 400", "wait 0.6" }).ToArray();
 	}
 
 	static Vector3 At(string name) {
@@ -194,10 +194,14 @@ public class GameTests {
 		Assert.Contains("Reward: GO GO GO!", Said);
 		Do(Taps(1));
 		Assert.Contains("Reward: REACH 200!", Said);
+		Do("wait 0.6");
 		Do(Taps(9));
 		Assert.Contains("Reward: WELL DONE!", Said);
-		Assert.Contains("chanting: plays", Said);
+		Do("wait 0.1");
 		Assert.NotEqual(new Vector3(1, 1, 1), Engine.Find("Reward").transform.localScale);
+		Do("wait 1.4");
+		Assert.Equal(1, Count("chanting: plays"));
+		Assert.Equal(new Vector3(1, 1, 1), Engine.Find("Reward").transform.localScale);
 	}
 
 	[Fact]
@@ -270,7 +274,7 @@ public class GameTests {
 		int before = Said.Length;
 		Do("press Retry");
 		string after = Said.Substring(before);
-		foreach (string line in new[] { "GameOver: hidden", "Retry: hidden", "anthem: stops", "crowd: plays", "Score: 0", "Fault1: colour (1, 1, 1, 1)", "Go: shown", "ad: hidden", "Timer: 00:00" }) {
+		foreach (string line in new[] { "GameOver: hidden", "Retry: hidden", "anthem: stops", "crowd: plays", "Score: 0", "Fault1: colour (1, 1, 1, 1)", "Go: shown", "ad: hidden", "Reward: GO GO GO!", "Timer: 00:00" }) {
 			Assert.Contains(line, after);
 		}
 		Assert.Equal(new Vector3(-10, 0.3f, -6), At("Ball1"));

@@ -61,6 +61,7 @@ public class MoveBall : MonoBehaviour {
 	private			string		myTimer;				// timer text
 	private			int			myScore;				// user's score
 	private			int			myAward;				// user's award
+	private			int			awardScore = -1;		// score the award was last updated for
 	public 			GameObject	gameover;				// gameover
 	
 	public			GameObject	go;						// go text
@@ -185,8 +186,10 @@ public class MoveBall : MonoBehaviour {
 
 		
 		// Award text and speed only change while a round is running, so the game-over text set
-		// below is not overwritten.
-		if (!gameStopped) {												// while game is not over
+		// below is not overwritten, and only for a new score, so the award's punch and chanting
+		// start once.
+		if (!gameStopped && myScore != awardScore) {					// while game is not over
+			awardScore = myScore;
 			UpdateAward ();												// update awards
 		}
 		
@@ -403,7 +406,7 @@ public class MoveBall : MonoBehaviour {
 	/// </summary>
 	public void On_TouchStart (Gesture gesture){					// check for touch
 		
-		if (gesture.pickObject == ball1 && !gameStopped) {
+		if (gesture.pickObject == ball1 && !ball1saved && !gameStopped) {
 			
 		kick1.Play();												// sound: kick
 
@@ -441,7 +444,7 @@ public class MoveBall : MonoBehaviour {
 	
 		}
 		
-		if (gesture.pickObject == ball2 && !gameStopped) {
+		if (gesture.pickObject == ball2 && !ball2saved && !gameStopped) {
 		
 		kick2.Play();
 					
@@ -468,7 +471,7 @@ public class MoveBall : MonoBehaviour {
 	
 		}
 		
-		if (gesture.pickObject == ball3 && !gameStopped) {
+		if (gesture.pickObject == ball3 && !ball3saved && !gameStopped) {
 		
 		kick3.Play();
 			
@@ -495,7 +498,7 @@ public class MoveBall : MonoBehaviour {
 	
 		}
 		
-		if (gesture.pickObject == ball4 && !gameStopped) {
+		if (gesture.pickObject == ball4 && !ball4saved && !gameStopped) {
 		
 		kick1.Play();
 			
@@ -523,7 +526,7 @@ public class MoveBall : MonoBehaviour {
 	
 		}
 		
-		if (gesture.pickObject == ball5 && !gameStopped) {
+		if (gesture.pickObject == ball5 && !ball5saved && !gameStopped) {
 		
 		kick1.Play();
 			
@@ -552,7 +555,7 @@ public class MoveBall : MonoBehaviour {
 	
 		}
 		
-		if (gesture.pickObject == ball6 && !gameStopped) {
+		if (gesture.pickObject == ball6 && !ball6saved && !gameStopped) {
 		
 		kick1.Play();
 			
@@ -585,8 +588,8 @@ public class MoveBall : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Called every frame while playing. The equality tests mean each message matches while the
-	/// score stays at that exact value. A higher score test later in the method wins for the same
+	/// Called once for each new score while playing. The equality tests mean each message matches
+	/// only at that exact value. A higher score test later in the method wins for the same
 	/// frame. myAward is the medal level saved with a new high score.
 	/// </summary>
 	private void UpdateAward() {										// update award
@@ -733,7 +736,7 @@ public class MoveBall : MonoBehaviour {
 			reward.Commit();
 			AnimateAward();
 		}
-		// Every score above 200 matches here, so this runs on every frame from then on.
+		// Every score above 200 matches here, so this runs on every save from then on.
 		if (myScore > 200) {											// score > 200
 			myAward = 21;
 			reward.text = "WORLD CUP!!";
@@ -816,6 +819,7 @@ public class MoveBall : MonoBehaviour {
 		faultCounter = 0;												// reset fault counter
 		
 		myScore = 0;													// reset score
+		awardScore = -1;
 		scorecounter.SendMessage("DisplayScore", myScore);				// display score
 		
 		gameStopped = false;											// start game
