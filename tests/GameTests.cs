@@ -32,7 +32,10 @@ public class GameTests {
 
 	/// <summary>Taps the six balls in turn, high on the screen, so none of them reaches the goal, and waits for them to be back.</summary>
 	static string[] Taps(int count) {
-		return Enumerable.Range(0, count).SelectMany(i => i % 6 < 5 ? new[] { "tap Ball" + (i % 6 + 1) + " 400" } : new[] { "tap Ball6 400", "wait 0.6" }).ToArray();
+		return Enumerable.Range(0, count).SelectMany(i => {
+			string tap = "tap Ball" + (i % 6 + 1) + " 400";
+			return i % 6 < 5 ? new[] { tap } : new[] { tap, "wait 0.6" };
+		}).ToArray();
 	}
 
 	static Vector3 At(string name) {
