@@ -21,7 +21,7 @@ public class GUITimer : MonoBehaviour {
 	}
 	
 	void LateUpdate(){		
-		textMesh.text = formatedTimeString (timer).ToString();
+		textMesh.text = formatedTimeString (timer);
 		textMesh.Commit();
 		
 	}

@@ -8,7 +8,7 @@ public class GameController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	// Keeps the screen awake while the menu's ball spins.
-	Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+	Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	RotateBall();
 	
 	}
@@ -37,8 +37,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	void RateApp(){
-		string url = "market://details?id=com.example.goal";
-		Application.OpenURL(url);
+		Application.OpenURL("market://details?id=com.example.goal");
 	}
 	
 	
