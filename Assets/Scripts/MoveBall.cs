@@ -414,7 +414,7 @@ public class MoveBall : MonoBehaviour {
 		myScore++;													// add score
 		scorecounter.SendMessage("DisplayScore", myScore);			// display score
 		
-			int ballTargetPosPositionZ;
+			int ballTargetPosZ;
 
 			
 			// Balls in negative-z lanes are pushed further negative, and the others further
@@ -424,13 +424,13 @@ public class MoveBall : MonoBehaviour {
 			if (rndBall1PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = -30; } else { ballTargetPosPositionZ = -10; }
+					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
 				
 				
 				} else 
 				
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = 30; } else { ballTargetPosPositionZ = 10; }
+					ballTargetPosZ = 30; } else { ballTargetPosZ = 10; }
 				
 				
 		ball1mesh.renderer.material.color = new Color(0, 1, 0, 1);
@@ -440,7 +440,7 @@ public class MoveBall : MonoBehaviour {
 		iTween.StopByName("ball1mesh");
 		// This tween has a different name and a 0.5 s time, and still ends in PositionBall1, which
 		// puts the ball back into the cycle.
-		iTween.MoveTo(ball1, iTween.Hash("x", -40, "z", ballTargetPosPositionZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball1stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall1"));
+		iTween.MoveTo(ball1, iTween.Hash("x", -40, "z", ballTargetPosZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball1stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall1"));
 	
 		}
 		
@@ -452,22 +452,22 @@ public class MoveBall : MonoBehaviour {
 		myScore++;
 		scorecounter.SendMessage("DisplayScore", myScore);
 		
-			int ballTargetPosPositionZ;
+			int ballTargetPosZ;
 
 			
 			if (rndBall2PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = -30; } else { ballTargetPosPositionZ = -10; }
+					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
 				} else 
 				
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = 30; } else { ballTargetPosPositionZ = 10; }
+					ballTargetPosZ = 30; } else { ballTargetPosZ = 10; }
 						
 		ball2mesh.renderer.material.color = new Color(0, 1, 0, 1);
 		iTween.Stop(ball2);
 		iTween.StopByName("ball2mesh");
-		iTween.MoveTo(ball2, iTween.Hash("x", -40, "z", ballTargetPosPositionZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball2stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall2"));
+		iTween.MoveTo(ball2, iTween.Hash("x", -40, "z", ballTargetPosZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball2stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall2"));
 	
 		}
 		
@@ -479,22 +479,22 @@ public class MoveBall : MonoBehaviour {
 		myScore++;
 		scorecounter.SendMessage("DisplayScore", myScore);
 		
-			int ballTargetPosPositionZ;
+			int ballTargetPosZ;
 
 			
 			if (rndBall3PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = -30; } else { ballTargetPosPositionZ = -10; }
+					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
 				} else 
 				
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = 30; } else { ballTargetPosPositionZ = 10; }
+					ballTargetPosZ = 30; } else { ballTargetPosZ = 10; }
 						
 		ball3mesh.renderer.material.color = new Color(0, 1, 0, 1);
 		iTween.Stop(ball3);
 		iTween.StopByName("ball3mesh");
-		iTween.MoveTo(ball3, iTween.Hash("x", -40, "z", ballTargetPosPositionZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball3stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall3"));
+		iTween.MoveTo(ball3, iTween.Hash("x", -40, "z", ballTargetPosZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball3stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall3"));
 	
 		}
 		
@@ -506,23 +506,23 @@ public class MoveBall : MonoBehaviour {
 		myScore++;
 		scorecounter.SendMessage("DisplayScore", myScore);
 
-			int ballTargetPosPositionZ;
+			int ballTargetPosZ;
 		
 			if (rndBall4PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = -30; } else { ballTargetPosPositionZ = -10; }
+					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
 				
 				
 				} else 
 				
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = 30; } else { ballTargetPosPositionZ = 10; }
+					ballTargetPosZ = 30; } else { ballTargetPosZ = 10; }
 				
 		ball4mesh.renderer.material.color = new Color(0, 1, 0, 1);
 		iTween.Stop(ball4);
 		iTween.StopByName("ball4mesh");
-		iTween.MoveTo(ball4, iTween.Hash("x", -40, "z", ballTargetPosPositionZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball4stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall4"));
+		iTween.MoveTo(ball4, iTween.Hash("x", -40, "z", ballTargetPosZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball4stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall4"));
 	
 		}
 		
@@ -534,24 +534,24 @@ public class MoveBall : MonoBehaviour {
 		myScore++;
 		scorecounter.SendMessage("DisplayScore", myScore);
 		
-			int ballTargetPosPositionZ;
+			int ballTargetPosZ;
 
 			
 			if (rndBall5PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = -30; } else { ballTargetPosPositionZ = -10; }
+					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
 				
 				
 				} else 
 				
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = 30; } else { ballTargetPosPositionZ = 10; }
+					ballTargetPosZ = 30; } else { ballTargetPosZ = 10; }
 		
 		ball5mesh.renderer.material.color = new Color(0, 1, 0, 1);
 		iTween.Stop(ball5);
 		iTween.StopByName("ball5mesh");
-		iTween.MoveTo(ball5, iTween.Hash("x", -40, "z", ballTargetPosPositionZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball5stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall5"));
+		iTween.MoveTo(ball5, iTween.Hash("x", -40, "z", ballTargetPosZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball5stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall5"));
 	
 		}
 		
@@ -563,24 +563,24 @@ public class MoveBall : MonoBehaviour {
 		myScore++;
 		scorecounter.SendMessage("DisplayScore", myScore);
 		
-			int ballTargetPosPositionZ;
+			int ballTargetPosZ;
 
 			
 			if (rndBall6PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = -30; } else { ballTargetPosPositionZ = -10; }
+					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
 				
 				
 				} else 
 				
 				if (gesture.position.y < 280) {
-					ballTargetPosPositionZ = 30; } else { ballTargetPosPositionZ = 10; }
+					ballTargetPosZ = 30; } else { ballTargetPosZ = 10; }
 		
 		ball6mesh.renderer.material.color = new Color(0, 1, 0, 1);
 		iTween.Stop(ball6);
 		iTween.StopByName("ball6mesh");
-		iTween.MoveTo(ball6, iTween.Hash("x", -40, "z", ballTargetPosPositionZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball6stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall6"));
+		iTween.MoveTo(ball6, iTween.Hash("x", -40, "z", ballTargetPosZ, "time", 0.5f, "easetype", iTween.EaseType.linear, "name", "ball6stopped", "onCompleteTarget", this.gameObject, "onComplete", "PositionBall6"));
 	
 		}
 
