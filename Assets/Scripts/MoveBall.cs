@@ -69,12 +69,12 @@ public class MoveBall : MonoBehaviour {
 	
 	private 		float 		ballSpeed = 2.5f;		// speed of ball movement
 	private 		float 		ballRotation = 2.5f;	// ball rotation
-	private 		float 		rndBall1PosZ = -6;			// ball1 z position
-	private			float 		rndBall2PosZ = -4;			// ball2 z position
-	private			float 		rndBall3PosZ = -2;			// ball3 z position
-	private			float 		rndBall4PosZ;			// ball4 z position
-	private			float 		rndBall5PosZ;			// ball5 z position	
-	private			float 		rndBall6PosZ;			// ball6 z position
+	private 		float 		ball1PosZ = -6;			// ball1 z position
+	private			float 		ball2PosZ = -4;			// ball2 z position
+	private			float 		ball3PosZ = -2;			// ball3 z position
+	private			float 		ball4PosZ;			// ball4 z position
+	private			float 		ball5PosZ;			// ball5 z position	
+	private			float 		ball6PosZ;			// ball6 z position
 	
 	public 			GameObject	retryButton;			// retry button
 	public 			GameObject	newHighScoreText;		// new highscore text
@@ -338,43 +338,43 @@ public class MoveBall : MonoBehaviour {
 	/// </summary>
 	private void PositionBall1() {													// position ball1
 		// This lane value also decides which side a tap sends the ball to.
-		rndBall1PosZ = -6;
-		ball1.transform.position = new Vector3(-10f, 0.3f, rndBall1PosZ);
+		ball1PosZ = -6;
+		ball1.transform.position = new Vector3(-10f, 0.3f, ball1PosZ);
 		ball1mesh.renderer.material.color = new Color(1, 1, 1, 1);
 		ball1isMoving = false;
 	}
 	
 	private void PositionBall2() {													// position ball2
-		rndBall2PosZ = -4;
-		ball2.transform.position = new Vector3(-10f, 0.3f, rndBall2PosZ);
+		ball2PosZ = -4;
+		ball2.transform.position = new Vector3(-10f, 0.3f, ball2PosZ);
 		ball2mesh.renderer.material.color = new Color(1, 1, 1, 1);
 		ball2isMoving = false;
 	}
 	
 	private void PositionBall3() {													// position ball3
-		rndBall3PosZ = -2;
-		ball3.transform.position = new Vector3(-10f, 0.3f, rndBall3PosZ);
+		ball3PosZ = -2;
+		ball3.transform.position = new Vector3(-10f, 0.3f, ball3PosZ);
 		ball3mesh.renderer.material.color = new Color(1, 1, 1, 1);
 		ball3isMoving = false;
 	}
 	
 	private void PositionBall4() {													// position ball4
-		rndBall4PosZ = 2;
-		ball4.transform.position = new Vector3(-10f, 0.3f, rndBall4PosZ);
+		ball4PosZ = 2;
+		ball4.transform.position = new Vector3(-10f, 0.3f, ball4PosZ);
 		ball4mesh.renderer.material.color = new Color(1, 1, 1, 1);
 		ball4isMoving = false;
 	}
 	
 	private void PositionBall5() {													// position ball5
-		rndBall5PosZ = 4;
-		ball5.transform.position = new Vector3(-10f, 0.3f, rndBall5PosZ);
+		ball5PosZ = 4;
+		ball5.transform.position = new Vector3(-10f, 0.3f, ball5PosZ);
 		ball5mesh.renderer.material.color = new Color(1, 1, 1, 1);
 		ball5isMoving = false;
 	}
 	
 	private void PositionBall6() {													// position ball6
-		rndBall6PosZ = 6;
-		ball6.transform.position = new Vector3(-10f, 0.3f, rndBall6PosZ);
+		ball6PosZ = 6;
+		ball6.transform.position = new Vector3(-10f, 0.3f, ball6PosZ);
 		ball6mesh.renderer.material.color = new Color(1, 1, 1, 1);
 		ball6isMoving = false;
 	}
@@ -421,7 +421,7 @@ public class MoveBall : MonoBehaviour {
 			// positive. A touch lower than 280 pixels on screen sends the ball wider. For example,
 			// ball 1 at z = -6 tapped at y = 150 goes to z = -30, and tapped at y = 400 it goes to
 			// z = -10.
-			if (rndBall1PosZ < 0) {
+			if (ball1PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
 					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
@@ -455,7 +455,7 @@ public class MoveBall : MonoBehaviour {
 			int ballTargetPosZ;
 
 			
-			if (rndBall2PosZ < 0) {
+			if (ball2PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
 					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
@@ -482,7 +482,7 @@ public class MoveBall : MonoBehaviour {
 			int ballTargetPosZ;
 
 			
-			if (rndBall3PosZ < 0) {
+			if (ball3PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
 					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
@@ -508,7 +508,7 @@ public class MoveBall : MonoBehaviour {
 
 			int ballTargetPosZ;
 		
-			if (rndBall4PosZ < 0) {
+			if (ball4PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
 					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
@@ -537,7 +537,7 @@ public class MoveBall : MonoBehaviour {
 			int ballTargetPosZ;
 
 			
-			if (rndBall5PosZ < 0) {
+			if (ball5PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
 					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
@@ -566,7 +566,7 @@ public class MoveBall : MonoBehaviour {
 			int ballTargetPosZ;
 
 			
-			if (rndBall6PosZ < 0) {
+			if (ball6PosZ < 0) {
 					
 				if (gesture.position.y < 280) {
 					ballTargetPosZ = -30; } else { ballTargetPosZ = -10; }
